@@ -304,6 +304,16 @@ namespace DevExpress.XtraScheduler {
 			return utcOffset + span;
 		}
 		/// <summary>
+		/// The base class converts with the machine's zone; this one adds UtcOffset and, inside
+		/// the daylight period, Delta. The period's edges are wall-clock times, so the standard
+		/// time is moved by Delta before CalculateUtcOffset checks it.
+		/// </summary>
+		public override DateTime ToLocalTime(DateTime time) {
+			DateTime standardTime = new DateTime(time.Ticks + utcOffset.Ticks);
+			DaylightTime daylightTimes = GetDaylightChanges(standardTime.Year);
+			return standardTime + CalculateUtcOffset(standardTime + daylightTimes.Delta, daylightTimes);
+		}
+		/// <summary>
 		/// The day of the template date is read as which weekday of the month: 1 to 4 counts from
 		/// the first, 5 or more means the last.
 		/// </summary>

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Drawing;
 using System.Collections.Specialized;
 
-using DevExpress.Utils.Drawing;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.Native;
 using DevExpress.Skins;
@@ -115,9 +114,7 @@ namespace DevExpress.XtraScheduler.Drawing {
 			for(int i = 0; i < count; i++) {
 				DayViewRow dayViewRow = (DayViewRow)rows[i];
 				TimeSeparatorLines.Add(CreateTimeSeparatorViewInfo(new Rectangle(lineLeft, dayViewRow.Bounds.Bottom, lineRight - lineLeft, 1), HourLineAppearance, SchedulerSkins.SkinRulerHourLine));
-				// Width is the right edge, not right - left, so the caption reaches past
-				// ClientBounds by its X offset.
-				Rectangle captionRect = new Rectangle(left, dayViewRow.Bounds.Top, right, dayViewRow.Bounds.Height);
+				Rectangle captionRect = new Rectangle(left, dayViewRow.Bounds.Top, right - left, dayViewRow.Bounds.Height);
 				DateTime label = DateTimeHelper.ToDateTime(GetActualTime(dayViewRow.Interval.Start));
 				TimeCaptions.Add(CreateTimeCaption(captionRect, this.BackgroundAppearance, label.ToString(ChooseFormat(label.Hour, useDesignator))));
 				// The first label always shows the designator; after that it shows only when
@@ -137,6 +134,7 @@ namespace DevExpress.XtraScheduler.Drawing {
 		/// LayoutChanged.
 		/// </summary>
 		protected internal override void CreateWebContent(Table parent) {
+			UpdateTimeFormats();
 			bool useTimeDesigntator = true;
 			int rowCount = parent.Rows.Count;
 			for (int i = 0; i < rowCount; i++) {
@@ -211,8 +209,7 @@ namespace DevExpress.XtraScheduler.Drawing {
 			int leftHourLine = ClientBounds.X;
 			int left = leftHourLine + hourWidth;
 			int right = ClientBounds.Right;
-			// With full-width lines the left end is 0, not Bounds.Left, unlike the hour ruler.
-			int lineLeft = FullTimeSeparatorLinesWidth ? 0 : leftHourLine;
+			int lineLeft = FullTimeSeparatorLinesWidth ? this.Bounds.Left : leftHourLine;
 			int lineRight = FullTimeSeparatorLinesWidth ? this.Bounds.Right : right;
 			Rectangle timeLineRect;
 			if (count > 0) {
