@@ -21,9 +21,10 @@ namespace XLExplorer
 			// This call is required by the Windows Form Designer.
 			InitializeComponent();
 
-			// The tree starts at the root of the system folder's drive, for example "C:\". Images
+			// The tree starts at the root of the system folder's drive, for example "C:\" (under
+			// Mono, where the system folder is "", the root "/"). Images
 			// 0 and 1 are a folder's normal and selected icons.
-			rootnode = new System.Windows.Forms.TreeNode(System.IO.Path.GetPathRoot(System.Environment.GetFolderPath(System.Environment.SpecialFolder.System)), 0, 1);
+			rootnode = new System.Windows.Forms.TreeNode(System.IO.Path.GetPathRoot(System.Environment.GetFolderPath(System.Environment.SpecialFolder.System) + System.IO.Path.DirectorySeparatorChar), 0, 1);
 			initializeTree();
         }
 
@@ -210,8 +211,9 @@ private string BuildDirectory(System.Windows.Forms.TreeNode aNode)
 
 			System.Windows.Forms.TreeNode node = aNode;
 			strDir = node.Text;
-			// Adds a trailing backslash when missing, so "C:\Windows" becomes "C:\Windows\".
-			if (Microsoft.VisualBasic.CompilerServices.StringType.StrCmp(Microsoft.VisualBasic.CompilerServices.StringType.FromChar(node.Text[node.Text.Length - 1]), @"\", false) != 0) {
+			// Adds a trailing backslash when missing, so "C:\Windows" becomes "C:\Windows\". A root that
+			// ends in the separator ("/" under Mono, where "/\" reads as a network path) gets none.
+			if (Microsoft.VisualBasic.CompilerServices.StringType.StrCmp(Microsoft.VisualBasic.CompilerServices.StringType.FromChar(node.Text[node.Text.Length - 1]), Microsoft.VisualBasic.CompilerServices.StringType.FromChar(System.IO.Path.DirectorySeparatorChar), false) != 0) {
 				strDir += @"\";
 			}
 			return strDir;

@@ -44,9 +44,9 @@ namespace XLExplorer
             InitializeComponent();
 
             // 在 InitializeComponent() 呼叫之後加入任何初始設定
-            rootnode = new TreeNode(System.IO.Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System)), 0, 1);
+            rootnode = new TreeNode(System.IO.Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System) + System.IO.Path.DirectorySeparatorChar), 0, 1);
             // rootnode must exist before this call, which adds it to the tree. It is the root of
-            // the drive holding the system folder, e.g. "C:\".
+            // the drive holding the system folder, e.g. "C:\" ("/" under Mono).
             initializeTree();
         }
 
@@ -184,9 +184,10 @@ namespace XLExplorer
             string strNode;
             var argaNode = aNode;
             // Uses Text rather than FullPath because each node's Text is already a full path;
-            // FullPath would repeat the parent part.
+            // FullPath would repeat the parent part. A root ending in the separator ("/" under
+            // Mono, where "/\" reads as a network path) gets no backslash.
             strNode = argaNode.Text;
-            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), @"\", false) != 0)
+            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), StringType.FromChar(System.IO.Path.DirectorySeparatorChar), false) != 0)
             {
                 strNode = strNode + @"\";
             }

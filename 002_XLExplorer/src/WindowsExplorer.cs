@@ -369,6 +369,8 @@ namespace XLExplorer
             while (x < driveList.Length)
             {
                 string drive = driveList[x];
+                // Reset on each pass so that a skipped drive type adds no node.
+                n = null;
                 int dt = GetDriveType(drive);
                 switch (dt)
                 {
@@ -410,7 +412,10 @@ namespace XLExplorer
                         }
                 }
 
-                Tree.Nodes.Add(n);
+                if (n is object)
+                {
+                    Tree.Nodes.Add(n);
+                }
                 x = x + 1;
             }
 
@@ -491,9 +496,10 @@ namespace XLExplorer
             string strNode;
             var argaNode = aNode;
             strNode = argaNode.FullPath;
-            // Tests the node's own Text, not FullPath, so a drive root like "C:\" does not get a
-            // second backslash. Text must not be empty, or the index throws.
-            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), @"\", false) != 0)
+            // Tests the node's own Text, not FullPath, so a drive root like "C:\" (or "/" under
+            // Mono, where "/\" reads as a network path) does not get a second separator.
+            // Text must not be empty, or the index throws.
+            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), StringType.FromChar(System.IO.Path.DirectorySeparatorChar), false) != 0)
             {
                 strNode = strNode + @"\";
             }

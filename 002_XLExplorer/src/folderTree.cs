@@ -113,7 +113,7 @@ namespace XLExplorer {
             InitializeComponent();
 
             // 在 InitializeComponent() 呼叫之後加入任何初始設定
-            rootnode = new TreeNode(System.IO.Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System)), 0, 1);
+            rootnode = new TreeNode(System.IO.Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System) + System.IO.Path.DirectorySeparatorChar), 0, 1);
             initializeTree();
         }
 
@@ -193,8 +193,9 @@ namespace XLExplorer {
             string strNode;
             var argaNode = aNode;
             strNode = argaNode.FullPath;
-            // Checks the node's own Text, so a root such as "C:\" gets no second backslash.
-            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), @"\", false) != 0) {
+            // Checks the node's own Text, so a root such as "C:\" (or "/" under Mono, where "/\" reads
+            // as a network path) gets no second separator.
+            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), StringType.FromChar(System.IO.Path.DirectorySeparatorChar), false) != 0) {
                 strNode = strNode + @"\";
             }
 
