@@ -11,8 +11,6 @@ using DevExpress.Utils.Design;
 using DevExpress.Utils;
 using DevExpress.Utils.Serializing.Helpers;
 using DevExpress.XtraScheduler.Native;
-using DevExpress.XtraScheduler.Services;
-using DevExpress.XtraScheduler.Services.Implementation;
 
 #endregion
 
