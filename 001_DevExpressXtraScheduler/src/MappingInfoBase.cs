@@ -14,8 +14,6 @@ namespace DevExpress.XtraScheduler {
 		protected MappingInfoBase(DataManager dataManager) {
 			this.dataManager = dataManager;
 		}
-		[Browsable(false)]
-		public DataManager DataManager { get { return dataManager; } }
 		#region Notifications
 		internal event EventHandler Changed;
 		protected void RaiseChanged() {
