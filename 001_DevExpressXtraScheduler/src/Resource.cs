@@ -217,7 +217,7 @@ namespace DevExpress.XtraScheduler {
 		   int index, object value) {
 			base.OnRemoveComplete(index, value);
 			Resource res = value as Resource;
-			if (IdHash.Contains(res.Id)) IdHash.Remove(res.Id);
+			if (res.Id != null && IdHash.Contains(res.Id)) IdHash.Remove(res.Id);
 		}
 		protected override void OnClearComplete() {
 			base.OnClearComplete();

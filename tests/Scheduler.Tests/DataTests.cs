@@ -157,6 +157,10 @@ public class DataTests {
 		Assert.Same(Resource.Empty, rc.GetResourceById(1));
 		first.Delete();
 		Assert.Single(rc);
+		Resource noId = new Resource(null, "n");
+		rc.Add(noId);
+		noId.Delete();
+		Assert.Single(rc);
 		Assert.True(Resource.MatchIds(new Resource(5, ""), new Resource(5, "")));
 		Assert.False(Resource.MatchIds(new Resource(5, ""), new Resource("5", "")));
 		Assert.True(Resource.MatchIds(Resource.Empty, rc[0]));
