@@ -12,7 +12,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils.Serializing;
 using DevExpress.XtraScheduler.Native;
-using DevExpress.Utils.Frames;
 
 #endregion
 
