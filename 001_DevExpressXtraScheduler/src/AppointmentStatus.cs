@@ -36,4 +36,20 @@ namespace DevExpress.XtraScheduler {
 		}
 	}
 	#endregion
+	#region AppointmentStatusCollection
+	public class AppointmentStatusCollection : NotificationCollection {
+		public AppointmentStatus this[int index] { get { return (AppointmentStatus)List[index]; } }
+		public int Add(AppointmentStatus status) {
+			return List.Add(status);
+		}
+	}
+	#endregion
+	#region AppointmentLabelCollection
+	public class AppointmentLabelCollection : NotificationCollection {
+		public AppointmentLabel this[int index] { get { return (AppointmentLabel)List[index]; } }
+		public int Add(AppointmentLabel label) {
+			return List.Add(label);
+		}
+	}
+	#endregion
 }

@@ -62,9 +62,15 @@ namespace DevExpress.XtraScheduler {
 	#endregion
 	#region AppointmentStorage
 	public class AppointmentStorage : PersistentObjectStorage {
+		AppointmentStatusCollection statuses = new AppointmentStatusCollection();
+		AppointmentLabelCollection labels = new AppointmentLabelCollection();
 		public AppointmentStorage(SchedulerStorage storage)
 			: base(storage) {
 		}
+		[DescriptionAttribute("Gets the appointment statuses.")]
+		public AppointmentStatusCollection Statuses { get { return statuses; } }
+		[DescriptionAttribute("Gets the appointment labels.")]
+		public AppointmentLabelCollection Labels { get { return labels; } }
 		protected override PersistentObjectCollection CreateCollection() {
 			return new AppointmentCollection(Storage);
 		}
