@@ -33,8 +33,12 @@ namespace DevExpress.XtraScheduler.UI {
 	#region RepositoryItemWeekOfMonth
 	public class RepositoryItemWeekOfMonth : RepositoryItemImageComboBox {
 		public RepositoryItemWeekOfMonth() {
-			foreach (WeekOfMonth value in Enum.GetValues(typeof(WeekOfMonth)))
-				Items.Add(new ImageComboBoxItem(value.ToString(), value, -1));
+			AddEnumItems(Items, typeof(WeekOfMonth));
+		}
+		// An item for each value of the enumeration, named as the value is.
+		internal static void AddEnumItems(ImageComboBoxItemCollection items, Type enumType) {
+			foreach (object value in Enum.GetValues(enumType))
+				items.Add(new ImageComboBoxItem(value.ToString(), value, -1));
 		}
 		public static void RegisterWeekOfMonthEdit() {
 			EditorRegistrationInfo.Register(typeof(WeekOfMonthEdit).Name, typeof(RepositoryItemWeekOfMonth));
@@ -44,8 +48,7 @@ namespace DevExpress.XtraScheduler.UI {
 	#region RepositoryItemDayOfWeek
 	public class RepositoryItemDayOfWeek : RepositoryItemImageComboBox {
 		public RepositoryItemDayOfWeek() {
-			foreach (WeekDays value in Enum.GetValues(typeof(WeekDays)))
-				Items.Add(new ImageComboBoxItem(value.ToString(), value, -1));
+			RepositoryItemWeekOfMonth.AddEnumItems(Items, typeof(WeekDays));
 		}
 		public static void RegisterWeekDaysEdit() {
 			EditorRegistrationInfo.Register(typeof(WeekDaysEdit).Name, typeof(RepositoryItemDayOfWeek));
