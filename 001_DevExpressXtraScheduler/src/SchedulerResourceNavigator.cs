@@ -148,7 +148,8 @@ namespace DevExpress.XtraScheduler.UI {
 		public void UpdateButtonsState() {
 			// The count is read once here and cached; the Enabled checks and the page commands use
 			// this cached value, so it must be refreshed before the button states are updated.
-			this.visibleResourcesCount = resourceNavigator.View.GetVisibleResourcesCore().Count;
+			// With no view there is nothing to count.
+			this.visibleResourcesCount = resourceNavigator.View == null ? 0 : resourceNavigator.View.GetVisibleResourcesCore().Count;
 			ButtonsCore.UpdateButtonsState();
 		}
 	}
