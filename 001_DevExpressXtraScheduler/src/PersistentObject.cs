@@ -103,7 +103,7 @@ namespace DevExpress.XtraScheduler {
 	}
 	#endregion
 	#region PersistentObjectCollection
-	public abstract class PersistentObjectCollection : CollectionBase {
+	public abstract class PersistentObjectCollection : NotificationCollection {
 		SchedulerStorage storage;
 		protected PersistentObjectCollection(SchedulerStorage storage) {
 			this.storage = storage;

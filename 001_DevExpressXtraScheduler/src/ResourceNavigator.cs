@@ -6,7 +6,7 @@ namespace DevExpress.XtraScheduler {
 	#region ResourceNavigator
 	/// <summary>
 	/// Owns the bar whose buttons page through its view's resources, and refreshes the bar's
-	/// button states whenever the view, or the view's paging or storage, changes.
+	/// button states whenever the view, or the view's paging, storage or resources, change.
 	/// </summary>
 	public class ResourceNavigator {
 		SchedulerViewBase view;

@@ -13,14 +13,18 @@ namespace DevExpress.XtraScheduler {
 		int firstVisibleResourceIndex;
 		int resourcesPerPage = 1;
 		public SchedulerViewBase(SchedulerStorage storage) {
-			this.storage = storage;
+			Storage = storage;
 		}
 		#region Properties
 		[DescriptionAttribute("Gets or sets the storage whose resources the view shows.")]
 		public SchedulerStorage Storage {
 			get { return storage; }
 			set {
+				if (storage != null)
+					storage.Resources.Items.CollectionChanged -= new EventHandler(OnResourcesChanged);
 				storage = value;
+				if (storage != null)
+					storage.Resources.Items.CollectionChanged += new EventHandler(OnResourcesChanged);
 				RaiseChanged();
 			}
 		}
@@ -43,6 +47,9 @@ namespace DevExpress.XtraScheduler {
 		#endregion
 		#region Notifications
 		public event EventHandler Changed;
+		void OnResourcesChanged(object sender, EventArgs e) {
+			RaiseChanged();
+		}
 		protected void RaiseChanged() {
 			if (Changed != null)
 				Changed(this, EventArgs.Empty);

@@ -41,6 +41,11 @@ public class ResourceNavigatorTests {
 		SchedulerResourceNavigatorButtons b = Buttons(nav);
 		Assert.False(b.Next.State);
 		Assert.True(b.Prev.State);
+		// a change of the storage's resources refreshes the bar
+		nav.View.Storage.Resources.Items.Add(new Resource(10, "R10"));
+		Assert.True(b.Next.State);
+		nav.View.Storage.Resources.Items[10].Delete();
+		Assert.False(b.Next.State);
 		Assert.Equal(7, Click(nav, b.Next, 7));
 		Assert.Equal(7, Click(nav, b.Last, 7));
 		Assert.Equal(0, Click(nav, b.Prev, 0));
