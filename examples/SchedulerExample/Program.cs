@@ -4,10 +4,10 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
-using System.Web.UI;
-using System.Web.UI.WebControls;
+using System.Windows.Forms;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraScheduler.Drawing;
+using DevExpress.XtraScheduler.UI;
 
 static class Program {
 	[STAThread]
@@ -66,8 +66,50 @@ static class Program {
 			foreach (TimeCaptionViewInfo caption in vi.TimeCaptions)
 				Console.WriteLine("  {0} at {1}", caption.Text, caption.Bounds);
 			StringWriter html = new StringWriter();
-			vi.CreateWebTable().RenderControl(new HtmlTextWriter(html));
+			vi.CreateWebTable().RenderControl(new System.Web.UI.HtmlTextWriter(html));
 			Console.WriteLine(html);
 		}
+
+		storage.Appointments.Statuses.Add(new AppointmentStatus("Free", Color.White));
+		storage.Appointments.Statuses.Add(new AppointmentStatus("Busy", Color.SteelBlue));
+		storage.Appointments.Labels.Add(new AppointmentLabel("Important", Color.Salmon));
+		storage.Appointments.Labels.Add(new AppointmentLabel("Personal", Color.PaleGreen));
+		SchedulerViewBase view = new SchedulerViewBase(storage);
+		view.ResourcesPerPage = 2;
+		ResourceNavigator navigator = new ResourceNavigator();
+		navigator.View = view;
+		Label page = new Label();
+		page.AutoSize = true;
+		EventHandler showPage = delegate {
+			page.Text = String.Format("First visible resource {0}, {1} a page", view.FirstVisibleResourceIndex, view.ResourcesPerPage);
+			Console.WriteLine(page.Text);
+		};
+		view.Changed += showPage;
+		showPage(null, EventArgs.Empty);
+		AppointmentStatusEdit status = new AppointmentStatusEdit();
+		status.Storage = storage;
+		status.Status = storage.Appointments.Statuses[1];
+		AppointmentLabelEdit label = new AppointmentLabelEdit();
+		label.Storage = storage;
+		label.Label = storage.Appointments.Labels[0];
+		MonthEdit month = new MonthEdit();
+		month.Month = 3;
+		WeekOfMonthEdit week = new WeekOfMonthEdit();
+		week.WeekOfMonth = WeekOfMonth.Last;
+		WeekDaysEdit days = new WeekDaysEdit();
+		days.DayOfWeek = WeekDays.WorkDays;
+		FlowLayoutPanel panel = new FlowLayoutPanel();
+		panel.Dock = DockStyle.Fill;
+		panel.FlowDirection = FlowDirection.TopDown;
+		navigator.Control.Size = new Size(240, 24);
+		foreach (Control control in new Control[] { navigator.Control, page, status, label, month, week, days }) {
+			control.Width = Math.Max(control.Width, 200);
+			panel.Controls.Add(control);
+		}
+		Form form = new Form();
+		form.Text = "Part 001: resource navigator and editors";
+		form.Size = new Size(320, 360);
+		form.Controls.Add(panel);
+		Application.Run(form);
 	}
 }
