@@ -68,7 +68,8 @@ namespace DevExpress.XtraScheduler {
 		protected override void OnRemoveComplete(int index, object value) {
 			base.OnRemoveComplete(index, value);
 			MappingBase item = value as MappingBase;
-			if (NameHash.Contains(item.Name))
+			// The entry goes only if it is this mapping, not a later one with the same Name.
+			if (NameHash[item.Name] == item)
 				NameHash.Remove(item.Name);
 		}
 		protected override void OnClearComplete() {

@@ -141,9 +141,8 @@ namespace DevExpress.XtraScheduler {
 				if (root == null || root.Attributes.Count == 0)
 					return;
 				XmlDeserializeHelper helper = new XmlDeserializeHelper(root.Attributes);
-				// A missing Id attribute yields Empty's Id, which then matches every resource in
-				// MatchIds.
-				SetId(helper.DeserializeObject("Id", typeof(object), Resource.Empty.Id));
+				// A missing Id attribute, as written for a null Id, yields a null Id again.
+				SetId(helper.DeserializeObject("Id", typeof(object), null));
 				Caption = helper.DeserializeString("Caption", string.Empty);
 				Color = helper.DeserializeColor("Color", Color.Empty);
 			}
@@ -244,7 +243,7 @@ namespace DevExpress.XtraScheduler {
 				string val = node.OuterXml;
 				PersistentObject resource = CreateResourceFromXml(val);
 				if (resource != null)
-					Add(resource);
+					Add((Resource)resource);
 			}
 		}
 		/// <summary>

@@ -193,12 +193,12 @@ namespace DevExpress.XtraScheduler.UI {
 				AddButtonViewInfo(buttons[i] as NavigatorButtonBase, items, ref minWidth, ref minHeight);
 
 			int midrange = 0;
-			if (size.Height < minHeight) size.Height = minHeight;
 			if (size.Width < minWidth) size.Width = minWidth;
+			if (size.Height < minHeight) size.Height = minHeight;
 			else {
 				// Spreads the height beyond the minimum evenly over the buttons, e.g. 100 px over
 				// 3 buttons with a 70 px minimum gives each 10 px more and leaves a remainder of
-				// 0. It runs only when the given width already covers minWidth; if the width had
+				// 0. It runs only when the given height already covers minHeight; if the height had
 				// to be raised, every button keeps its minimum height. A zero item count would
 				// divide by zero here.
 				addButtonHeigh = (size.Height - minHeight) / items.Count;
@@ -207,9 +207,8 @@ namespace DevExpress.XtraScheduler.UI {
 				// the first button so the stack fills the height exactly.
 				midrange = size.Height - (minHeight + addButtonHeigh * items.Count);
 			}
-			// The stack starts from rect.Left although the offset is vertical; the rectangles
-			// below use rect.X for their left edge.
-			int indV = rect.Left;
+			// The stack starts from rect.Top; the rectangles below use rect.X for their left edge.
+			int indV = rect.Top;
 			for (int i = 0; i < items.Count; i++) {
 				int indH = indV;
 				Rectangle rect2 = new Rectangle(rect.X, indH, size.Width, items[i].MinSize.Height + addButtonHeigh);

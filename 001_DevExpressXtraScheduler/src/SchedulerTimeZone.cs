@@ -87,7 +87,10 @@ namespace DevExpress.XtraScheduler {
 		public string DisplayName {
 			get { return displayName; }
 			set {
+				if (displayName == value)
+					return;
 				displayName = value;
+				id = TimeZoneId.Custom;
 			}
 		}
 
@@ -241,8 +244,11 @@ namespace DevExpress.XtraScheduler {
 				 (tz.StandardDayOfWeek == StandardDayOfWeek) &&
 				 (tz.DaylightDayOfWeek == DaylightDayOfWeek);
 		}
+		/// <summary>
+		/// Built from fields that Equals compares, so equal zones hash alike.
+		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode ();
+			return ((int)id) ^ utcOffset.GetHashCode();
 		}
 
 		void CopyTo(SchedulerTimeZone tz) {

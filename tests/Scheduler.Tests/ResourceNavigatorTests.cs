@@ -104,8 +104,8 @@ public class ResourceNavigatorTests {
 			Assert.Equal(new Rectangle(0, top, 30, i < 3 ? 24 : 23), items[i].Bounds);
 			top = items[i].Bounds.Bottom;
 		}
-		// too narrow: the width is raised and each button keeps its minimum height
+		// too narrow: the width is raised and the height is still spread
 		nav.Control.Size = new Size(10, 187);
-		Assert.Equal(new Rectangle(0, 20, 20, 20), Buttons(nav).ViewInfo.ViewInfos[1].Bounds);
+		Assert.Equal(new Rectangle(0, 24, 20, 24), Buttons(nav).ViewInfo.ViewInfos[1].Bounds);
 	}
 }

@@ -115,8 +115,10 @@ namespace DevExpress.XtraScheduler.UI {
 			BeginUpdate();
 			try {
 				Properties.Items.Clear();
-				// A fresh list replaces the old one on each rebuild, so images never accumulate
-				// across refreshes.
+				// A fresh list replaces the old one on each rebuild, and the old one is disposed,
+				// so images never accumulate across refreshes.
+				if (Properties.SmallImages != null)
+					Properties.SmallImages.Dispose();
 				Properties.SmallImages = imageList;
 				int count = collection.Count;
 				// The bitmap size matches the 16x16 image size, so each image is drawn 16 by 16
@@ -190,6 +192,8 @@ namespace DevExpress.XtraScheduler.UI {
 			BeginUpdate();
 			try {
 				Properties.Items.Clear();
+				if (Properties.SmallImages != null)
+					Properties.SmallImages.Dispose();
 				Properties.SmallImages = imageList;
 				int count = collection.Count;
 				Rectangle rectangle = new Rectangle(0, 0, imageList.ImageSize.Width, imageList.ImageSize.Height);
