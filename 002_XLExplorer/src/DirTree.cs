@@ -191,15 +191,21 @@ private void PopulateNode(System.Windows.Forms.TreeNode aNode)
 			System.Windows.Forms.TreeNode tnodWork;
 			int cnt;
 			string strDirectory = BuildDirectory(aNode);
-			for (cnt = 0; cnt <= System.IO.Directory.GetDirectories(strDirectory).Length - 1; cnt++) {
-				tnodWork = new System.Windows.Forms.TreeNode(System.IO.Directory.GetDirectories(strDirectory)[cnt], 0, 1);
-				aNode.Nodes.Add(tnodWork);
-			}
-			for (cnt = 0; cnt <= System.IO.Directory.GetFiles(strDirectory, strfilter).Length - 1; cnt++) {
-				// Files use image 2 for both states, which is how Path and FileName tell them
-				// apart.
-				tnodWork = new System.Windows.Forms.TreeNode(System.IO.Directory.GetFiles(strDirectory, strfilter)[cnt], 2, 2);
-				aNode.Nodes.Add(tnodWork);
+			// A folder that can't be read (no access, drive not ready) is written to the console;
+			// the node keeps what was added before the error.
+			try {
+				for (cnt = 0; cnt <= System.IO.Directory.GetDirectories(strDirectory).Length - 1; cnt++) {
+					tnodWork = new System.Windows.Forms.TreeNode(System.IO.Directory.GetDirectories(strDirectory)[cnt], 0, 1);
+					aNode.Nodes.Add(tnodWork);
+				}
+				for (cnt = 0; cnt <= System.IO.Directory.GetFiles(strDirectory, strfilter).Length - 1; cnt++) {
+					// Files use image 2 for both states, which is how Path and FileName tell them
+					// apart.
+					tnodWork = new System.Windows.Forms.TreeNode(System.IO.Directory.GetFiles(strDirectory, strfilter)[cnt], 2, 2);
+					aNode.Nodes.Add(tnodWork);
+				}
+			} catch (System.Exception ex) {
+				System.Console.WriteLine(ex.Message.ToString());
 			}
 			aNode.Expand();
 			this.Cursor = System.Windows.Forms.Cursors.Arrow;

@@ -147,8 +147,8 @@ namespace XLExplorer
 
         /// <summary>
         /// Node Text holds full paths, not names, which is why BuildDirectory uses Text. Files
-        /// become child nodes with image 2 as well as list items. Access errors are not caught
-        /// here; they propagate to the caller, and the wait cursor is not restored.
+        /// become child nodes with image 2 as well as list items. Access errors are written to
+        /// the console, and the node keeps what was added before them.
         /// </summary>
         private void PopulateNode(TreeNode aNode)
         {
@@ -160,19 +160,26 @@ namespace XLExplorer
             // Populate the subnodes with any subdirectories
             i = 0;
             ListView.Items.Clear();
-            int loopTo = Directory.GetDirectories(sPath).Length - 1;
-            for (i = 0; i <= loopTo; i++)
+            try
             {
-                n = new TreeNode(Directory.GetDirectories(sPath)[i], 0, 1);
-                aNode.Nodes.Add(n);
-            }
+                int loopTo = Directory.GetDirectories(sPath).Length - 1;
+                for (i = 0; i <= loopTo; i++)
+                {
+                    n = new TreeNode(Directory.GetDirectories(sPath)[i], 0, 1);
+                    aNode.Nodes.Add(n);
+                }
 
-            int loopTo1 = Directory.GetFiles(sPath, strfilter).Length - 1;
-            for (i = 0; i <= loopTo1; i++)
+                int loopTo1 = Directory.GetFiles(sPath, strfilter).Length - 1;
+                for (i = 0; i <= loopTo1; i++)
+                {
+                    n = new TreeNode(Directory.GetFiles(sPath, strfilter)[i], 2, 2);
+                    ListView.Items.Add(System.IO.Path.GetFileName(n.Text), 2);
+                    aNode.Nodes.Add(n);
+                }
+            }
+            catch (Exception ex)
             {
-                n = new TreeNode(Directory.GetFiles(sPath, strfilter)[i], 2, 2);
-                ListView.Items.Add(System.IO.Path.GetFileName(n.Text), 2);
-                aNode.Nodes.Add(n);
+                Console.WriteLine(ex.Message.ToString());
             }
 
             aNode.Expand();

@@ -131,8 +131,9 @@ namespace XLExplorer {
 
         public string Path {
             get {
-                if (StringType.StrCmp(strPath, rootnode.Text, false) == 0) {
-                    return strPath;
+                // The root is its own path; Remove below is only for folders under it.
+                if (Tree.SelectedNode == rootnode) {
+                    return rootnode.Text;
                 }
                 else if (Tree.SelectedNode is object) {
                     // FullPath joins root "C:\" and "Windows" with another backslash, giving
@@ -142,8 +143,8 @@ namespace XLExplorer {
                     return strPath.Remove(2, 1);
                 }
                 else {
-                    // With nothing selected and strPath still empty, Remove throws.
-                    return strPath.Remove(2, 1);
+                    // With nothing selected yet, strPath is still empty and returned as it is.
+                    return strPath.Length == 0 ? strPath : strPath.Remove(2, 1);
                 }
             }
         }
@@ -169,7 +170,7 @@ namespace XLExplorer {
 
         /// <summary>
         /// Only subfolders are added, named by getDir, with image 0 (1 when selected). Access
-        /// errors are not caught here; at startup, initializeTree writes them to the console.
+        /// errors are written to the console, and the node keeps what was added before them.
         /// </summary>
         private void PopulateNode(TreeNode aNode) {
             Cursor = Cursors.WaitCursor;
@@ -179,10 +180,15 @@ namespace XLExplorer {
 
             // Populate the subnodes with any subdirectories
             i = 0;
-            int loopTo = Directory.GetDirectories(sPath).Length - 1;
-            for (i = 0; i <= loopTo; i++) {
-                n = new TreeNode(getDir(Directory.GetDirectories(sPath)[i]), 0, 1);
-                aNode.Nodes.Add(n);
+            try {
+                int loopTo = Directory.GetDirectories(sPath).Length - 1;
+                for (i = 0; i <= loopTo; i++) {
+                    n = new TreeNode(getDir(Directory.GetDirectories(sPath)[i]), 0, 1);
+                    aNode.Nodes.Add(n);
+                }
+            }
+            catch (Exception ex) {
+                Console.WriteLine(ex.Message.ToString());
             }
 
             aNode.Expand();

@@ -175,12 +175,8 @@ namespace XLDelExplorerMenu {
       {
         Assembly ass;
 
-        // When hosted by Explorer there may be no managed entry assembly, so the calling assembly
-        // is used instead; either way the tool is looked for beside that assembly's file.
-        if(Assembly.GetEntryAssembly() == null)
-          ass = System.Reflection.Assembly.GetCallingAssembly();
-        else
-          ass = System.Reflection.Assembly.GetEntryAssembly();
+        // The tool is looked for beside this extension's own file, whichever program hosts it.
+        ass = System.Reflection.Assembly.GetExecutingAssembly();
         
         // A null return means the folder could not be worked out, and both click handlers show the
         // repair message then.

@@ -16,8 +16,7 @@ static class Program {
 
     Child<TreeView>(dirTree).AfterSelect += (s, e) => Console.WriteLine("DirTree: Path=" + dirTree.Path + " FileName=" + dirTree.FileName);
     Child<TreeView>(fileExplorer).AfterSelect += (s, e) => Console.WriteLine("FileExplorer: Path=" + fileExplorer.Path + " FileName=" + fileExplorer.FileName);
-    // FolderTree.Path cuts the separator after the root, so it is read for folders below the root only.
-    Child<TreeView>(folderTree).AfterSelect += (s, e) => { if (e.Node.Parent != null) Console.WriteLine("FolderTree: Path=" + folderTree.Path); };
+    Child<TreeView>(folderTree).AfterSelect += (s, e) => Console.WriteLine("FolderTree: Path=" + folderTree.Path);
     Child<TreeView>(explorer).AfterSelect += (s, e) => Console.WriteLine("WindowsExplorer: Path=" + explorer.Path + " Files=" + explorer.Files.Count);
     driveList.DriveChanged += () => {
       if (Child<ListView>(driveList).SelectedItems.Count > 0) Console.WriteLine("DriveList: " + driveList.GetDrive + " " + driveList.GetDType);

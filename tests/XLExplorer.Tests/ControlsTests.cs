@@ -52,6 +52,10 @@ namespace XLExplorer.Tests {
       Pick(t, sub.Nodes, "c.txt");
       Assert.Equal("c.txt", c.FileName.TrimStart('/'));
       Assert.Equal(Sub, Full(c.Path));
+      // A folder that can't be read is left empty and the cursor is restored.
+      c.Drive = Path.Combine(dir, "none");
+      Assert.Empty(t.Nodes[0].Nodes);
+      Assert.Equal(Cursors.Arrow, c.Cursor);
     }
 
     [Fact]
@@ -74,7 +78,7 @@ namespace XLExplorer.Tests {
       c.Drive = dir;
       var t = Child<TreeView>(c);
       var list = Child<ListView>(c);
-      Pick(t, t.Nodes[0].Nodes, "sub");
+      var sub = Pick(t, t.Nodes[0].Nodes, "sub");
       Assert.Equal(new[] { "c.txt" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
       Assert.Equal(Sub, Full(c.Path));
       // A folder read before lists its file nodes again.
@@ -82,18 +86,28 @@ namespace XLExplorer.Tests {
       Assert.Equal(new[] { "a.txt" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
       Pick(t, t.Nodes[0].Nodes, "a.txt");
       Assert.Equal("a.txt", c.FileName.TrimStart('/'));
+      Directory.Delete(Path.Combine(Sub, "deep"));
+      Pick(t, sub.Nodes, "deep");
+      Assert.Equal(Cursors.Arrow, c.Cursor);
     }
 
     [Fact]
     public void FolderTree_ReachesFolderFromRoot() {
       var c = new FolderTree();
       var t = Child<TreeView>(c);
+      Assert.Equal("", c.Path);
+      t.SelectedNode = t.Nodes[0];
+      Assert.Equal("/", c.Path);
+      Assert.Equal("/", c.Path);
       var n = Walk(t);
       Assert.Equal(new[] { "sub:0" }, Names(n));
       Assert.Equal(dir, Full(c.Path));
       var sub = Pick(t, n.Nodes, "sub");
       Assert.Equal(new[] { "deep:0" }, Names(sub));
       Assert.Equal(Sub, Full(c.Path));
+      Directory.Delete(Path.Combine(Sub, "deep"));
+      Pick(t, sub.Nodes, "deep");
+      Assert.Equal(Cursors.Arrow, c.Cursor);
     }
 
     [Fact]
