@@ -1,4 +1,4 @@
-// Example for part 001: binds a storage to tables, writes and reads resource XML, shows time zone
+// Example for Scheduler: binds a storage to tables, writes and reads resource XML, shows time zone
 // offsets, lays out two time rulers with their HTML, then shows the resource navigator and the editors.
 using System;
 using System.Data;
@@ -107,7 +107,7 @@ static class Program {
 			panel.Controls.Add(control);
 		}
 		Form form = new Form();
-		form.Text = "Part 001: resource navigator and editors";
+		form.Text = "Scheduler: resource navigator and editors";
 		form.Size = new Size(320, 360);
 		form.Controls.Add(panel);
 		Application.Run(form);

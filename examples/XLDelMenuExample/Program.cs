@@ -1,4 +1,4 @@
-// Does the file manager's part for part 003: registers the extension, lists the entries shown for the
+// Does the file manager's part for XLDelExplorerMenu: registers the extension, lists the entries shown for the
 // paths given and runs one of them. Usage: XLDelMenuExample.exe file|folder|drive PATH...
 using System;
 using System.Linq;

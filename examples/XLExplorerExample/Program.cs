@@ -1,4 +1,4 @@
-// Example for part 002: one form hosting the five browsing controls. An optional folder argument
+// Example for XLExplorer: one form hosting the five browsing controls. An optional folder argument
 // becomes the Drive of DirTree and FileExplorer; selections are printed as they change.
 using System;
 using System.Linq;
@@ -29,7 +29,7 @@ static class Program {
     for (int i = 0; i < 2; i++) grid.RowStyles.Add(new RowStyle(SizeType.Percent, 50));
     foreach (Control c in new Control[] { dirTree, driveList, folderTree, fileExplorer, explorer }) { c.Dock = DockStyle.Fill; grid.Controls.Add(c); }
     grid.SetColumnSpan(explorer, 2);
-    var form = new Form { Text = "Part 002: file-browsing controls", Width = 1000, Height = 640 };
+    var form = new Form { Text = "XLExplorer: file-browsing controls", Width = 1000, Height = 640 };
     form.Controls.Add(grid);
     Application.Run(form);
   }

@@ -1,4 +1,4 @@
-// Stand-in for the outside shell-extension library that part 003 derives from: a context-menu base
+// Stand-in for the outside shell-extension library that XLDelExplorerMenu derives from: a context-menu base
 // class, its menu items and their registration in the registry.
 using System;
 using System.Collections.Generic;

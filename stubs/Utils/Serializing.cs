@@ -1,5 +1,5 @@
 // Stand-in for the outside utility library's XML serializing helpers and type converters that
-// part 001 uses: node infos an object writes itself from, reading attributes back, and the
+// Scheduler uses: node infos an object writes itself from, reading attributes back, and the
 // typed object-to-string conversion.
 using System;
 using System.ComponentModel;

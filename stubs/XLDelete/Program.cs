@@ -1,4 +1,4 @@
-// Stand-in for the separate delete program that part 003 starts: it deletes nothing, it prints each
+// Stand-in for the separate delete program that XLDelExplorerMenu starts: it deletes nothing, it prints each
 // argument on its own line and appends them, followed by a blank line, to XLDelete.log beside itself.
 using System;
 using System.IO;

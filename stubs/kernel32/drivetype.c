@@ -1,4 +1,4 @@
-/* Stands in for GetDriveTypeA of the Windows kernel32 library, which part 002's DriveList and
+/* Stands in for GetDriveTypeA of the Windows kernel32 library, which XLExplorer's DriveList and
    WindowsExplorer call; XLExplorer.dll.config maps it here. Takes a root path and answers from the
    file system mounted there: 1 = not there, 3 local disk, 4 network, 5 optical, 6 RAM, 0 other. */
 #include <sys/vfs.h>
