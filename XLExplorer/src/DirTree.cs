@@ -170,7 +170,7 @@ protected override void Dispose(bool disposing)
 				Tree.Nodes.Add(rootnode);
 				clearTree();
 			} catch (System.Exception ex) {
-				System.Console.WriteLine(ex.Message.ToString());
+				System.Console.WriteLine(ex.Message);
 			}
 
 		}
@@ -205,7 +205,7 @@ private void PopulateNode(System.Windows.Forms.TreeNode aNode)
 					aNode.Nodes.Add(tnodWork);
 				}
 			} catch (System.Exception ex) {
-				System.Console.WriteLine(ex.Message.ToString());
+				System.Console.WriteLine(ex.Message);
 			}
 			aNode.Expand();
 			this.Cursor = System.Windows.Forms.Cursors.Arrow;
@@ -215,11 +215,10 @@ private string BuildDirectory(System.Windows.Forms.TreeNode aNode)
 		{
 			string strDir;
 
-			System.Windows.Forms.TreeNode node = aNode;
-			strDir = node.Text;
+			strDir = aNode.Text;
 			// Adds a trailing backslash when missing, so "C:\Windows" becomes "C:\Windows\". A root that
 			// ends in the separator ("/" under Mono, where "/\" reads as a network path) gets none.
-			if (Microsoft.VisualBasic.CompilerServices.StringType.StrCmp(Microsoft.VisualBasic.CompilerServices.StringType.FromChar(node.Text[node.Text.Length - 1]), Microsoft.VisualBasic.CompilerServices.StringType.FromChar(System.IO.Path.DirectorySeparatorChar), false) != 0) {
+			if (aNode.Text[aNode.Text.Length - 1] != System.IO.Path.DirectorySeparatorChar) {
 				strDir += @"\";
 			}
 			return strDir;

@@ -190,8 +190,7 @@ namespace XLExplorer
         }
 
         /// <summary>
-        /// These are the values GetDriveType returns; initializeTree switches on the same numbers
-        /// as literals.
+        /// These are the values GetDriveType returns; initializeTree switches on them.
         /// </summary>
         private enum dTypes
         {
@@ -348,7 +347,7 @@ namespace XLExplorer
         {
             get
             {
-                if (StringType.StrCmp(strPath, rootnode.Text, false) == 0)
+                if (strPath == rootnode.Text)
                 {
                     return strPath;
                 }
@@ -363,8 +362,8 @@ namespace XLExplorer
         {
             TreeNode n = default;
             var driveList = Environment.GetLogicalDrives();
-            // Each drive type gets its own image index. Only types 0, 2, 3, 4 and 5 create a new
-            // node.
+            // Each drive type gets its own image index. Only unknown, removable, fixed, remote and
+            // CD-ROM drives create a new node.
             int x = 0;
             while (x < driveList.Length)
             {
@@ -374,13 +373,13 @@ namespace XLExplorer
                 int dt = GetDriveType(drive);
                 switch (dt)
                 {
-                    case 5:
+                    case (int)dTypes.DRIVE_CDROM:
                         {
                             n = new TreeNode(drive, 5, 5);
                             break;
                         }
 
-                    case 3:
+                    case (int)dTypes.DRIVE_FIXED:
                         {
                             n = new TreeNode(drive, 4, 4);
                             // The first fixed drive becomes rootnode and the current path. It is
@@ -393,19 +392,19 @@ namespace XLExplorer
                             break;
                         }
 
-                    case 0:
+                    case (int)dTypes.DRIVE_UNKNOWN:
                         {
                             n = new TreeNode(drive, 9, 9);
                             break;
                         }
 
-                    case 4:
+                    case (int)dTypes.DRIVE_REMOTE:
                         {
                             n = new TreeNode(drive, 6, 6);
                             break;
                         }
 
-                    case 2:
+                    case (int)dTypes.DRIVE_REMOVABLE:
                         {
                             n = new TreeNode(drive, 8, 8);
                             break;
@@ -430,7 +429,7 @@ namespace XLExplorer
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message.ToString());
+                Console.WriteLine(ex.Message);
             }
         }
 
@@ -494,12 +493,11 @@ namespace XLExplorer
         private string BuildDirectory(TreeNode aNode)
         {
             string strNode;
-            var argaNode = aNode;
-            strNode = argaNode.FullPath;
+            strNode = aNode.FullPath;
             // Tests the node's own Text, not FullPath, so a drive root like "C:\" (or "/" under
             // Mono, where "/\" reads as a network path) does not get a second separator.
             // Text must not be empty, or the index throws.
-            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), StringType.FromChar(System.IO.Path.DirectorySeparatorChar), false) != 0)
+            if (aNode.Text[aNode.Text.Length - 1] != System.IO.Path.DirectorySeparatorChar)
             {
                 strNode = strNode + @"\";
             }
@@ -510,12 +508,12 @@ namespace XLExplorer
         private void tree_AfterSelect(object sender, TreeViewEventArgs e)
         {
             string sPath = BuildDirectory(e.Node);
-            long i;
+            int i;
             string[] dirs;
             strPath = sPath;
             // Selecting a different top-level drive node makes it the new root, so Path and Drive
             // follow it.
-            if (e.Node.Parent is null & !(StringType.StrCmp(e.Node.Text, rootnode.Text, false) == 0))
+            if (e.Node.Parent is null & e.Node.Text != rootnode.Text)
             {
                 rootnode = e.Node;
                 strPath = rootnode.Text;
@@ -529,8 +527,8 @@ namespace XLExplorer
             {
                 i = Directory.GetFiles(sPath, strfilter).Length - 1;
                 dirs = Directory.GetFiles(sPath, strfilter);
-                for (long j = 0L, loopTo = i; j <= loopTo; j++)
-                    ListView.Items.Add(System.IO.Path.GetFileName(dirs[(int)j]), 2);
+                for (int j = 0; j <= i; j++)
+                    ListView.Items.Add(System.IO.Path.GetFileName(dirs[j]), 2);
             }
             catch (Exception ex)
             {

@@ -135,7 +135,7 @@ namespace XLExplorer
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message.ToString());
+                Console.WriteLine(ex.Message);
             }
         }
 
@@ -179,7 +179,7 @@ namespace XLExplorer
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message.ToString());
+                Console.WriteLine(ex.Message);
             }
 
             aNode.Expand();
@@ -189,12 +189,11 @@ namespace XLExplorer
         private string BuildDirectory(TreeNode aNode)
         {
             string strNode;
-            var argaNode = aNode;
             // Uses Text rather than FullPath because each node's Text is already a full path;
             // FullPath would repeat the parent part. A root ending in the separator ("/" under
             // Mono, where "/\" reads as a network path) gets no backslash.
-            strNode = argaNode.Text;
-            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), StringType.FromChar(System.IO.Path.DirectorySeparatorChar), false) != 0)
+            strNode = aNode.Text;
+            if (aNode.Text[aNode.Text.Length - 1] != System.IO.Path.DirectorySeparatorChar)
             {
                 strNode = strNode + @"\";
             }

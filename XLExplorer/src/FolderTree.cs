@@ -159,7 +159,7 @@ namespace XLExplorer {
                 clearTree();
             }
             catch (Exception ex) {
-                Console.WriteLine(ex.Message.ToString());
+                Console.WriteLine(ex.Message);
             }
         }
 
@@ -188,7 +188,7 @@ namespace XLExplorer {
                 }
             }
             catch (Exception ex) {
-                Console.WriteLine(ex.Message.ToString());
+                Console.WriteLine(ex.Message);
             }
 
             aNode.Expand();
@@ -197,11 +197,10 @@ namespace XLExplorer {
 
         private string BuildDirectory(TreeNode aNode) {
             string strNode;
-            var argaNode = aNode;
-            strNode = argaNode.FullPath;
+            strNode = aNode.FullPath;
             // Checks the node's own Text, so a root such as "C:\" (or "/" under Mono, where "/\" reads
             // as a network path) gets no second separator.
-            if (StringType.StrCmp(StringType.FromChar(argaNode.Text[argaNode.Text.Length - 1]), StringType.FromChar(System.IO.Path.DirectorySeparatorChar), false) != 0) {
+            if (aNode.Text[aNode.Text.Length - 1] != System.IO.Path.DirectorySeparatorChar) {
                 strNode = strNode + @"\";
             }
 
