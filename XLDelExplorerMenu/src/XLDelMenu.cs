@@ -79,7 +79,7 @@ namespace XLDelExplorerMenu {
     {
       MtExplorerMenuItem ret = new MtExplorerMenuItem("Wipe the free space.");
       ret.HelpText = "Securely wipe the drive's free space with XL Delete.";
-      ret.Click += new MtClickEventHandler(menuItem2_Click);
+      ret.Click += new MtClickEventHandler(driveItem_Click);
       ret.AddExtension("*"); 
       ret.ShowForMultipleItems = false;
       ret.ItemTypes = MtExplorerItemTypes.IsDrive;
@@ -135,7 +135,7 @@ namespace XLDelExplorerMenu {
       }
     }
 
-    private void menuItem2_Click(MtExplorerMenuItem menuItem, MtClickEventArgs e) 
+    private void driveItem_Click(MtExplorerMenuItem menuItem, MtClickEventArgs e) 
     {
       string sPath;
       StringBuilder sb = new StringBuilder();
@@ -173,14 +173,10 @@ namespace XLDelExplorerMenu {
     {
       try
       {
-        Assembly ass;
-
         // The tool is looked for beside this extension's own file, whichever program hosts it.
-        ass = System.Reflection.Assembly.GetExecutingAssembly();
-        
         // A null return means the folder could not be worked out, and both click handlers show the
         // repair message then.
-        return System.IO.Path.GetDirectoryName(ass.Location);
+        return System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
       }
       catch
       {
