@@ -186,13 +186,13 @@ namespace DevExpress.XtraScheduler.UI {
 		void CheckSizeVertical(ref Size size) {
 			Clear();
 			NavigatorObjectViewInfoCollection items = new NavigatorObjectViewInfoCollection();
-			int minWidth = 0, minHeight = 0, addButtonHeigh = 0;
+			int minWidth = 0, minHeight = 0, addButtonHeight = 0;
 			Rectangle rect = this.Bounds;
 			ArrayList buttons = CreateButtonList();
 			for (int i = 0; i < buttons.Count; i++)
 				AddButtonViewInfo(buttons[i] as NavigatorButtonBase, items, ref minWidth, ref minHeight);
 
-			int midrange = 0;
+			int remainder = 0;
 			if (size.Width < minWidth) size.Width = minWidth;
 			if (size.Height < minHeight) size.Height = minHeight;
 			else {
@@ -201,24 +201,23 @@ namespace DevExpress.XtraScheduler.UI {
 				// 0. It runs only when the given height already covers minHeight; if the height had
 				// to be raised, every button keeps its minimum height. A zero item count would
 				// divide by zero here.
-				addButtonHeigh = (size.Height - minHeight) / items.Count;
-				// Pixels left over from the integer division, e.g. 100 - (70 + 3*3) = 21 with 9 px
-				// added per button... here 30/3 leaves 0, while 31/3 leaves 1; that pixel goes to
-				// the first button so the stack fills the height exactly.
-				midrange = size.Height - (minHeight + addButtonHeigh * items.Count);
+				addButtonHeight = (size.Height - minHeight) / items.Count;
+				// Pixels left over from the integer division: 30 px over 3 buttons leaves 0, while
+				// 31 px leaves 1; that pixel goes to the first button so the stack fills the height
+				// exactly.
+				remainder = size.Height - (minHeight + addButtonHeight * items.Count);
 			}
 			// The stack starts from rect.Top; the rectangles below use rect.X for their left edge.
-			int indV = rect.Top;
+			int top = rect.Top;
 			for (int i = 0; i < items.Count; i++) {
-				int indH = indV;
-				Rectangle rect2 = new Rectangle(rect.X, indH, size.Width, items[i].MinSize.Height + addButtonHeigh);
-				// The first "midrange" buttons each take one of the leftover pixels; the
+				Rectangle buttonRect = new Rectangle(rect.X, top, size.Width, items[i].MinSize.Height + addButtonHeight);
+				// The first "remainder" buttons each take one of the leftover pixels; the
 				// post-decrement makes the count fall on every pass, so later buttons get none.
-				if (midrange-- > 0) rect2.Height++;
-				items[i].Bounds = rect2;
+				if (remainder-- > 0) buttonRect.Height++;
+				items[i].Bounds = buttonRect;
 				// Each button starts where the previous one ended, so the buttons are stacked with
 				// no gaps.
-				indV = rect2.Bottom;
+				top = buttonRect.Bottom;
 			}
 		}
 	}
