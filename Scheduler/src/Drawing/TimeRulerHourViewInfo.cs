@@ -105,14 +105,14 @@ namespace DevExpress.XtraScheduler.Drawing {
 			int lineLeft = FullTimeSeparatorLinesWidth ? this.Bounds.Left : left;
 			int lineRight = FullTimeSeparatorLinesWidth ? this.Bounds.Right : right;
 			if (count > 0) {
-				TimeSeparatorLines.Add(CreateTimeSeparatorViewInfo(new Rectangle(lineLeft, ((DayViewRow)rows[0]).Bounds.Top, lineRight - lineLeft, 1), HourLineAppearance, SchedulerSkins.SkinRulerHourLine));
-				timeLineRect = Rectangle.Union(((DayViewRow)rows[0]).Bounds, ((DayViewRow)rows[count - 1]).Bounds);
+				TimeSeparatorLines.Add(CreateTimeSeparatorViewInfo(new Rectangle(lineLeft, rows[0].Bounds.Top, lineRight - lineLeft, 1), HourLineAppearance, SchedulerSkins.SkinRulerHourLine));
+				timeLineRect = Rectangle.Union(rows[0].Bounds, rows[count - 1].Bounds);
 			}
 			else
 				timeLineRect = this.Bounds;
 			bool useDesignator = true;
 			for(int i = 0; i < count; i++) {
-				DayViewRow dayViewRow = (DayViewRow)rows[i];
+				DayViewRow dayViewRow = rows[i];
 				TimeSeparatorLines.Add(CreateTimeSeparatorViewInfo(new Rectangle(lineLeft, dayViewRow.Bounds.Bottom, lineRight - lineLeft, 1), HourLineAppearance, SchedulerSkins.SkinRulerHourLine));
 				Rectangle captionRect = new Rectangle(left, dayViewRow.Bounds.Top, right - left, dayViewRow.Bounds.Height);
 				DateTime label = DateTimeHelper.ToDateTime(GetActualTime(dayViewRow.Interval.Start));
@@ -135,15 +135,15 @@ namespace DevExpress.XtraScheduler.Drawing {
 		/// </summary>
 		protected internal override void CreateWebContent(Table parent) {
 			UpdateTimeFormats();
-			bool useTimeDesigntator = true;
+			bool useTimeDesignator = true;
 			int rowCount = parent.Rows.Count;
 			for (int i = 0; i < rowCount; i++) {
 				DayViewWebTableRow row = (DayViewWebTableRow)parent.Rows[i];
 				TableCell cell = new TableCell();
 				row.Cells.AddAt(0, cell);
 				DateTime dt = DateTimeHelper.ToDateTime(GetActualTime(row.Interval.Start));
-				cell.Text = dt.ToString(ChooseFormat(dt.Hour, useTimeDesigntator));
-				useTimeDesigntator = Ruler.AlwaysShowTimeDesignator || (i + 2 == rowCount);
+				cell.Text = dt.ToString(ChooseFormat(dt.Hour, useTimeDesignator));
+				useTimeDesignator = Ruler.AlwaysShowTimeDesignator || (i + 2 == rowCount);
 			}
 		}
 	}
@@ -169,8 +169,8 @@ namespace DevExpress.XtraScheduler.Drawing {
 		/// Sample times used only to measure text width; 23:55:55 and 20:15:15 give two-digit hour,
 		/// minute and second parts.
 		/// </summary>
-		static DateTime ethalonTime1 = new DateTime(1, 1, 1, 23, 55, 55);
-		static DateTime ethalonTime2 = new DateTime(1, 1, 1, 20, 15, 15);
+		static DateTime sampleTime1 = new DateTime(1, 1, 1, 23, 55, 55);
+		static DateTime sampleTime2 = new DateTime(1, 1, 1, 20, 15, 15);
 
 		protected override int HeaderWebColumnSpan { get { return 2; } }
 
@@ -182,16 +182,16 @@ namespace DevExpress.XtraScheduler.Drawing {
 			formats = DateTimeFormatHelper.GetWholeHourTimeFormats();
 			hourWidth = 0;
 			minutesWidth = 0;
-			DateTime ethalon = ethalonTime1;
+			DateTime sample = sampleTime1;
 			// Index 0 is the large hour format; indices 1 and 2 are the minute-column formats,
 			// with and without the designator as ChooseFormat uses them.
-			minutesWidth = Math.Max(minutesWidth, (int)BackgroundAppearance.CalcTextSize(Graphics, ethalon.ToString(formats[2]), int.MaxValue).Width);
-			minutesWidth = Math.Max(minutesWidth, (int)BackgroundAppearance.CalcTextSize(Graphics, ethalon.ToString(formats[1]), int.MaxValue).Width);
-			hourWidth = Math.Max(hourWidth, (int)LargeHourApperance.CalcTextSize(Graphics, ethalon.ToString(formats[0]), int.MaxValue).Width);
-			ethalon = ethalonTime2;
-			minutesWidth = Math.Max(minutesWidth, (int)BackgroundAppearance.CalcTextSize(Graphics, ethalon.ToString(formats[2]), int.MaxValue).Width);
-			minutesWidth = Math.Max(minutesWidth, (int)BackgroundAppearance.CalcTextSize(Graphics, ethalon.ToString(formats[1]), int.MaxValue).Width);
-			hourWidth = Math.Max(hourWidth, (int)LargeHourApperance.CalcTextSize(Graphics, ethalon.ToString(formats[0]), int.MaxValue).Width);
+			minutesWidth = Math.Max(minutesWidth, (int)BackgroundAppearance.CalcTextSize(Graphics, sample.ToString(formats[2]), int.MaxValue).Width);
+			minutesWidth = Math.Max(minutesWidth, (int)BackgroundAppearance.CalcTextSize(Graphics, sample.ToString(formats[1]), int.MaxValue).Width);
+			hourWidth = Math.Max(hourWidth, (int)LargeHourApperance.CalcTextSize(Graphics, sample.ToString(formats[0]), int.MaxValue).Width);
+			sample = sampleTime2;
+			minutesWidth = Math.Max(minutesWidth, (int)BackgroundAppearance.CalcTextSize(Graphics, sample.ToString(formats[2]), int.MaxValue).Width);
+			minutesWidth = Math.Max(minutesWidth, (int)BackgroundAppearance.CalcTextSize(Graphics, sample.ToString(formats[1]), int.MaxValue).Width);
+			hourWidth = Math.Max(hourWidth, (int)LargeHourApperance.CalcTextSize(Graphics, sample.ToString(formats[0]), int.MaxValue).Width);
 
 			int maxWidth = hourWidth + minutesWidth;
 			Rectangle tmpRect = new Rectangle(0, 0, maxWidth, 0);
@@ -213,20 +213,20 @@ namespace DevExpress.XtraScheduler.Drawing {
 			int lineRight = FullTimeSeparatorLinesWidth ? this.Bounds.Right : right;
 			Rectangle timeLineRect;
 			if (count > 0) {
-				timeLineRect = Rectangle.Union(((DayViewRow)rows[0]).Bounds, ((DayViewRow)rows[count - 1]).Bounds);
+				timeLineRect = Rectangle.Union(rows[0].Bounds, rows[count - 1].Bounds);
 				TimeSpan time = GetActualTime(rows[0].Interval.Start);
 				// Whole-hour boundaries get a full-width hour line; others get a shorter minute
 				// line that starts at the minute column.
 				if (DateTimeHelper.IsBeginOfHour(time))
-					TimeSeparatorLines.Add(CreateTimeSeparatorViewInfo(new Rectangle(lineLeft, ((DayViewRow)rows[0]).Bounds.Top, lineRight - lineLeft, 1), HourLineAppearance, SchedulerSkins.SkinRulerHourLine));
+					TimeSeparatorLines.Add(CreateTimeSeparatorViewInfo(new Rectangle(lineLeft, rows[0].Bounds.Top, lineRight - lineLeft, 1), HourLineAppearance, SchedulerSkins.SkinRulerHourLine));
 				else
-					TimeSeparatorLines.Add(CreateTimeSeparatorViewInfo(new Rectangle(left, ((DayViewRow)rows[0]).Bounds.Top, lineRight - left, 1), LineAppearance, SchedulerSkins.SkinRulerMinLine));
+					TimeSeparatorLines.Add(CreateTimeSeparatorViewInfo(new Rectangle(left, rows[0].Bounds.Top, lineRight - left, 1), LineAppearance, SchedulerSkins.SkinRulerMinLine));
 			}
 			else
 				timeLineRect = this.Bounds;
 			bool useDesignator = true;
 			for(int i = 0; i < count; i++) {
-				DayViewRow dayViewRow = (DayViewRow)rows[i];
+				DayViewRow dayViewRow = rows[i];
 				DateTime time = DateTimeHelper.ToDateTime(GetActualTime(dayViewRow.Interval.Start));
 				DateTime timeEnd = DateTimeHelper.ToDateTime(GetActualTime(dayViewRow.Interval.End));
 				if (DateTimeHelper.IsBeginOfHour(timeEnd.TimeOfDay))
@@ -260,9 +260,9 @@ namespace DevExpress.XtraScheduler.Drawing {
 		/// formats[1] only at whole hours when the designator is asked for, or at midnight or noon;
 		/// every other time uses formats[2].
 		/// </summary>
-		string ChooseFormat(DateTime date, bool useTimeDesigntator) {
+		string ChooseFormat(DateTime date, bool useTimeDesignator) {
 			if (date.Minute == 0) {
-				if (useTimeDesigntator || date.Hour == 0 || date.Hour == 12)
+				if (useTimeDesignator || date.Hour == 0 || date.Hour == 12)
 					return formats[1];
 				else
 					return formats[2];
