@@ -127,7 +127,7 @@ namespace DevExpress.XtraScheduler {
 		protected override void OnClear() {
 			// Clear does not call OnRemoveComplete for each item, so handlers are detached here
 			// while the items are still in the list.
-			for (int i = Count - 1, j = 0; i >= j; i--) {
+			for (int i = Count - 1; i >= 0; i--) {
 				this[i].Changed -= new EventHandler(OnMappingChanged);
 			}
 			base.OnClear();

@@ -241,15 +241,15 @@ namespace DevExpress.XtraScheduler {
 				if (node.NodeType != XmlNodeType.Element || node.Name != "Resource")
 					continue;
 				string val = node.OuterXml;
-				PersistentObject resource = CreateResourceFromXml(val);
+				Resource resource = CreateResourceFromXml(val);
 				if (resource != null)
-					Add((Resource)resource);
+					Add(resource);
 			}
 		}
 		/// <summary>
 		/// Any parse failure yields null, so one bad element is dropped without stopping the rest.
 		/// </summary>
-		private PersistentObject CreateResourceFromXml(string val) {
+		private Resource CreateResourceFromXml(string val) {
 			Resource res = new Resource();
 			try {
 				res.FromXml(val);

@@ -339,13 +339,13 @@ namespace DevExpress.XtraScheduler {
 					totalDays += 7;
 				totalDays += 7 * (numberOfDayOfWeek - 1);
 				if (totalDays > 0)
-					dt = dt.AddDays((double)totalDays);
+					dt = dt.AddDays(totalDays);
 				return dt;
 			}
 			else {
 				dt = new DateTime(year, month, DateTime.DaysInMonth(year, month), hour, minute, second, millisecond);
 				int currentDayOfWeek = (int)dt.DayOfWeek;
-				totalDays = (int)currentDayOfWeek - (int)targetDayOfWeek;
+				totalDays = currentDayOfWeek - (int)targetDayOfWeek;
 				if (totalDays < 0)
 					totalDays += 7;
 				if (totalDays > 0)
