@@ -1,5 +1,5 @@
-// Does the file manager's part for XLDelExplorerMenu: registers the extension, lists the entries shown for the
-// paths given and runs one of them. Usage: XLDelMenuExample.exe file|folder|drive PATH...
+// Does the file manager's part for XLDelExplorerMenu: registers the extension, lists the entries shown for
+// the paths given and runs one of them. Usage: XLDelMenuExample.exe file|folder|drive PATH...
 using System;
 using System.Linq;
 using MiniTools.UI.Explorer;

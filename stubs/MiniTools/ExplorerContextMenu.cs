@@ -1,5 +1,5 @@
-// Stand-in for the outside shell-extension library that XLDelExplorerMenu derives from: a context-menu base
-// class, its menu items and their registration in the registry.
+// Stand-in for the outside shell-extension library that XLDelExplorerMenu derives from: a context-menu
+// base class, its menu items and their registration in the registry.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,5 @@
-// Stand-in for the separate delete program that XLDelExplorerMenu starts: it deletes nothing, it prints each
-// argument on its own line and appends them, followed by a blank line, to XLDelete.log beside itself.
+// Stand-in for the separate delete program that XLDelExplorerMenu starts: it deletes nothing, it prints
+// each argument on its own line and appends them, followed by a blank line, to XLDelete.log beside itself.
 using System;
 using System.IO;
 
