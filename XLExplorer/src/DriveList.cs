@@ -215,8 +215,8 @@ private void populateDrives()
 		    foreach (string sDrive in sDrives) {
 		        // Reset on each pass so that skipped drive types add no row.
 		        Item = null;
-		        long drive = GetDriveType(sDrive);
-		        switch (drive) {
+		        long driveType = GetDriveType(sDrive);
+		        switch (driveType) {
 		            case (int) dTypes.DRIVE_UNKNOWN:
 		                // The second argument is an image index into ImageList1.
 		                Item = new System.Windows.Forms.ListViewItem(sDrive, 6);
